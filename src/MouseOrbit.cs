@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
@@ -826,6 +825,24 @@ public partial class MouseOrbit : MonoBehaviour
         {
             this.target = hit.transform;
             this.JoinTogether = null;
+        }
+    }
+
+    public virtual void SpawnObject()
+    {
+        // Spawns only below the cap shown as "Remaining Particles: CommetCount/maxParticles".
+        if (CommetCount < maxParticles)
+        {
+            // On the mouse's ray at the depth of the orbited body, anywhere within Range of it.
+            ray = (UnityEngine.Camera.main as Camera).ScreenPointToRay(Input.mousePosition);
+            clone = (Rigidbody) Instantiate(Projectile, ray.GetPoint(distance) + UnityEngine.Random.insideUnitSphere * Range, Quaternion.identity);
+            // Random.Range takes reversed bounds too. The Stats panel shows mass x 1E-10.
+            clone.mass = UnityEngine.Random.Range(minMass, maxMass) * 10000000000L;
+            // One push, level and square to the line to the sun, so a force balanced with the
+            // sun's mass sets up an orbit; a negative force goes round the other way.
+            Vector3 across = Vector3.Cross((objSun.position - clone.transform.position).normalized, Vector3.up);
+            clone.AddForce(across * UnityEngine.Random.Range(minForce, maxForce), ForceMode.Impulse);
+            cloneInc++;
         }
     }
 
