@@ -36,7 +36,7 @@ while ((line = Console.ReadLine()) != null)
         Inspect(GameObject.Find(rest));
     }
     MouseOrbit orbit = (MouseOrbit) Camera.main.GetComponent("MouseOrbit");
-    Console.WriteLine($"> camera {orbit.transform.position} target {orbit.target?.name} distance {orbit.distance} time {Time.time:0.00}");
+    Console.WriteLine($"> camera {orbit.transform.position} target {orbit.target?.name} distance {orbit.distance} time {Time.time:0.00}{(Screen.fullScreen ? " fullscreen" : "")}");
 }
 
 static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);

@@ -9,8 +9,11 @@ public static class SolarSystemScene
         RenderSettings.skybox = new Material { name = "Skybox" };
         GameObject sun = new GameObject("Sun");
         sun.transform.localScale = new Vector3(10, 10, 10);
+        // Some 10^4 times the heaviest particle: with Magnetic's G, particles spawned 15 to 20 units
+        // out with the default force go round it.
         sun.AddComponent<Rigidbody>().mass = 1.5E13f;
         sun.AddComponent<SphereCollider>();
+        sun.AddComponent<Magnetic>();
         GameObject grid = new GameObject("Grid") { layer = 9 };
         grid.AddComponent<Renderer>().material = new Material();
         Rigidbody dust = Prefab("Dust", 0.2f), commet = Prefab("Commet", 0.5f);
@@ -56,6 +59,8 @@ public static class SolarSystemScene
         prefab.transform.localScale = new Vector3(size, size, size);
         prefab.AddComponent<SphereCollider>();
         prefab.AddComponent<Renderer>().material = new Material();
+        prefab.AddComponent<Magnetic>();
+        prefab.AddComponent<JoinTogether>();
         return prefab.AddComponent<Rigidbody>();
     }
 }

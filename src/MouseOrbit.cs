@@ -611,7 +611,7 @@ public partial class MouseOrbit : MonoBehaviour
                             this.SolaSimInfoWindow.height = 500f;
                             object[] labelArgs = new object[]
                             {
-                                RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Type: Particle", "Name: "), target.name), "\nSpeed : "), 100f * target.rigidbody.velocity.magnitude), " km/s"), "\nParticle Mass(teragram) : "), target.rigidbody.mass * 1E-10f), "\nPlanet Population = "), UnityRuntimeServices.GetProperty(this.JoinTogether, "Population")), " million\n\nSpawned Particles: "), cloneInc), "\nDestroyed Particles: "), CommetRemoved), "\nRemaining Particles: "), CommetCount), "/"), maxParticles), "\nSolar System's life time: "), string.Format("{0:00}:{1:00}:{2:00}", this.hour, this.minutes, RuntimeServices.op_Addition((object) this.seconds, "\n")))
+                                RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Type: Particle", "\nName: "), target.name), "\nSpeed : "), 100f * target.rigidbody.velocity.magnitude), " km/s"), "\nParticle Mass(teragram) : "), target.rigidbody.mass * 1E-10f), "\nPlanet Population = "), UnityRuntimeServices.GetProperty(this.JoinTogether, "Population")), " million\n\nSpawned Particles: "), cloneInc), "\nDestroyed Particles: "), CommetRemoved), "\nRemaining Particles: "), CommetCount), "/"), maxParticles), "\nSolar System's life time: "), RuntimeServices.op_Addition(string.Format("{0:00}:{1:00}:{2:00}", this.hour, this.minutes, this.seconds), "\n"))
                             };
                             UnityRuntimeServices.Invoke(typeof(GUILayout), "Label", labelArgs, typeof(MonoBehaviour));
                             GUILayout.Label(RuntimeServices.op_Addition("Power: ", Power), new GUILayoutOption[0]);
@@ -781,6 +781,11 @@ public partial class MouseOrbit : MonoBehaviour
                     GUINUMBER = 0;
                 }
             }
+            // F for fullscreen, as the Help text says.
+            if (Input.GetKeyDown("f"))
+            {
+                Screen.fullScreen = !Screen.fullScreen;
+            }
             // Right mouse alone spawns Dust. Releasing both buttons on the same frame spawns a
             // Commet instead.
             if (Input.GetMouseButton(1) && !Input.GetMouseButton(0))
@@ -821,7 +826,7 @@ public partial class MouseOrbit : MonoBehaviour
         layerMask = ~layerMask;
         ray = (UnityEngine.Camera.main as Camera).ScreenPointToRay(Input.mousePosition);
         RaycastHit hit = default(RaycastHit);
-        if ((UnityEngine.Physics.Raycast(ray, out hit, 2000f, layerMask)) && (hit.transform.gameObject as GameObject).name != "Plane" && !RuntimeServices.EqualityOperator(hit.transform.gameObject.name, this.target))
+        if ((UnityEngine.Physics.Raycast(ray, out hit, 2000f, layerMask)) && (hit.transform.gameObject as GameObject).name != "Plane" && !RuntimeServices.EqualityOperator(hit.transform, this.target))
         {
             this.target = hit.transform;
             this.JoinTogether = null;
@@ -842,6 +847,7 @@ public partial class MouseOrbit : MonoBehaviour
             // sun's mass sets up an orbit; a negative force goes round the other way.
             Vector3 across = Vector3.Cross((objSun.position - clone.transform.position).normalized, Vector3.up);
             clone.AddForce(across * UnityEngine.Random.Range(minForce, maxForce), ForceMode.Impulse);
+            ((global::JoinTogether) clone.GetComponent("JoinTogether")).WaterLandRatio = UnityEngine.Random.Range(MinWaterLandRatio, MaxWaterLandRatio);
             cloneInc++;
         }
     }
