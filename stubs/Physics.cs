@@ -21,10 +21,8 @@ namespace UnityEngine
         public void AddRelativeForce(Vector3 force) => AddForce(transform.rotation * force);
     }
 
-    public class Collider : Component { }
-
     // Its radius is half the object's scale.
-    public class SphereCollider : Collider
+    public class SphereCollider : Component
     {
         public float radius => transform.localScale.x / 2;
     }

@@ -59,6 +59,21 @@ public class PanelTests : SceneTest
     }
 
     [Fact]
+    public void SpawningSlidersSetTheBoundsOfMassForceAndWater()
+    {
+        Key("space");
+        Click("Spawning Mass");
+        Slide(1, 3);
+        Click("Spawning Force");
+        Slide(2, -2);
+        Click("Water and Clouds");
+        Slide(1, 0.1f);
+        Frame();
+        Assert.Equal((3f, -2E10f, 0.1f), (Orbit().maxMass, Orbit().minForce, Orbit().MaxWaterLandRatio));
+        Assert.Contains("label Max Percent Water and Clouds: 90%", GUI.drawn);
+    }
+
+    [Fact]
     public void SunMassAndSizeAreMultiplesOfTheirValuesAtLoad()
     {
         float mass = Sun.rigidbody.mass;
