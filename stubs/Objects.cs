@@ -23,10 +23,11 @@ namespace UnityEngine
         // Takes effect at the end of the frame.
         public static void Destroy(Object obj) => Engine.doomed.Add(obj);
 
-        // Copies the prefab's object (or the object a component sits on) into an active "Name(Clone)".
+        // Copies the object a prefab's component sits on into an active "Name(Clone)", and returns
+        // the copy's matching component.
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component) original).gameObject;
+            GameObject source = ((Component) original).gameObject;
             GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag, layer = source.layer };
             copy.components.Clear();
             foreach (Component component in source.components)
@@ -42,7 +43,7 @@ namespace UnityEngine
                 copy.renderer.material = new Material(copy.renderer.material);
             }
             Engine.Wake(copy.components.OfType<MonoBehaviour>());
-            return original is GameObject ? copy : copy.components[source.components.IndexOf((Component) original)];
+            return copy.components[source.components.IndexOf((Component) original)];
         }
 
         public static Object[] FindObjectsOfType(Type type) => Engine.Live().SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
