@@ -72,7 +72,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Wake(Behaviours());
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
             {
                 behaviour.started = true;
