@@ -218,10 +218,10 @@ public partial class MouseOrbit : MonoBehaviour
     {
         if (target != null)
         {
-            Magnetic = (target.gameObject as GameObject).GetComponent("Magnetic");
-            JoinTogether = (target.gameObject as GameObject).GetComponent("JoinTogether");
+            Magnetic = target.gameObject.GetComponent("Magnetic");
+            JoinTogether = target.gameObject.GetComponent("JoinTogether");
         }
-        ray = (UnityEngine.Camera.main as Camera).ScreenPointToRay(Input.mousePosition);
+        ray = Camera.main.ScreenPointToRay(Input.mousePosition);
     }
 
     static MouseOrbit()
@@ -348,21 +348,21 @@ public partial class MouseOrbit : MonoBehaviour
             GUI.Box(settingsWindow, window);
             // Each tab picks the content to show, sizes the window for that content, and then
             // marks itself as the only highlighted tab.
-            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder, MenuButtons.top, MenuButtons.width, MenuButtons.height), "Water and Clouds", (GUIStyle) Button1))
+            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder, MenuButtons.top, MenuButtons.width, MenuButtons.height), "Water and Clouds", Button1))
             {
                 window = "Water and Clouds";
                 settingsWindow.height = 464f;
                 AllOff();
                 Button1 = "true";
             }
-            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + MenuButtons.left + MenuButtons.width, MenuButtons.top, MenuButtons.width, MenuButtons.height), "Spawning Mass", (GUIStyle) Button2))
+            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + MenuButtons.left + MenuButtons.width, MenuButtons.top, MenuButtons.width, MenuButtons.height), "Spawning Mass", Button2))
             {
                 window = "Spawning Mass";
                 settingsWindow.height = 392f;
                 AllOff();
                 Button2 = "true";
             }
-            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + (MenuButtons.width + MenuButtons.left) * 2, MenuButtons.top, MenuButtons.width, MenuButtons.height), "Spawning Force", (GUIStyle) Button3))
+            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + (MenuButtons.width + MenuButtons.left) * 2, MenuButtons.top, MenuButtons.width, MenuButtons.height), "Spawning Force", Button3))
             {
                 window = "Spawning Force";
                 settingsWindow.height = 440f;
@@ -372,21 +372,21 @@ public partial class MouseOrbit : MonoBehaviour
             // Second row of tabs. It is offset by one button height plus the gap, and
             // MenuButtons.left doubles as that gap.
             float extra = MenuButtons.height + MenuButtons.left;
-            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder, extra + MenuButtons.top, MenuButtons.width, MenuButtons.height), "Sun", (GUIStyle) Button4))
+            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder, extra + MenuButtons.top, MenuButtons.width, MenuButtons.height), "Sun", Button4))
             {
                 window = "Sun";
                 settingsWindow.height = 402f;
                 AllOff();
                 Button4 = "true";
             }
-            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + MenuButtons.left + MenuButtons.width, extra + MenuButtons.top, MenuButtons.width, MenuButtons.height), "Other", (GUIStyle) Button5))
+            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + MenuButtons.left + MenuButtons.width, extra + MenuButtons.top, MenuButtons.width, MenuButtons.height), "Other", Button5))
             {
                 window = "Other";
                 settingsWindow.height = 440f;
                 AllOff();
                 Button5 = "true";
             }
-            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + (MenuButtons.width + MenuButtons.left) * 2, extra + MenuButtons.top, MenuButtons.width, MenuButtons.height), "Solar System", (GUIStyle) Button6))
+            if (GUI.Button(new Rect(settingsWindow.left + WindowBorder + (MenuButtons.width + MenuButtons.left) * 2, extra + MenuButtons.top, MenuButtons.width, MenuButtons.height), "Solar System", Button6))
             {
                 window = "Solar System";
                 settingsWindow.height = 374f;
@@ -563,13 +563,13 @@ public partial class MouseOrbit : MonoBehaviour
                 // act as margins from the right and bottom edges.
                 Rect infoRect = new Rect(Screen.width - SolaSimInfoWindow.left - SolaSimInfoWindow.width, Screen.height - SolaSimInfoWindow.top - SolaSimInfoWindow.height, SolaSimInfoWindow.width, SolaSimInfoWindow.height);
                 GUI.Box(infoRect, windowInfo);
-                if (GUI.Button(new Rect(infoRect.left + InfoButtons.left, infoRect.top + InfoButtons.top, MenuButtons.width, MenuButtons.height), "Stats", (GUIStyle) Button7))
+                if (GUI.Button(new Rect(infoRect.left + InfoButtons.left, infoRect.top + InfoButtons.top, MenuButtons.width, MenuButtons.height), "Stats", Button7))
                 {
                     windowInfo = "Stats";
                     InfoAllOff();
                     Button7 = "true";
                 }
-                if (GUI.Button(new Rect(infoRect.left + InfoButtons.left + MenuButtons.left + MenuButtons.width, infoRect.top + InfoButtons.top, MenuButtons.width, MenuButtons.height), "Help", (GUIStyle) Button8))
+                if (GUI.Button(new Rect(infoRect.left + InfoButtons.left + MenuButtons.left + MenuButtons.width, infoRect.top + InfoButtons.top, MenuButtons.width, MenuButtons.height), "Help", Button8))
                 {
                     windowInfo = "Help";
                     SolaSimInfoWindow.height = 500f;
@@ -657,12 +657,12 @@ public partial class MouseOrbit : MonoBehaviour
                         }
                         else
                         {
-                            this.JoinTogether = (this.target.gameObject as GameObject).GetComponent("JoinTogether");
+                            this.JoinTogether = this.target.gameObject.GetComponent("JoinTogether");
                         }
                     }
                     else
                     {
-                        this.Magnetic = (this.target.gameObject as GameObject).GetComponent("Magnetic");
+                        this.Magnetic = this.target.gameObject.GetComponent("Magnetic");
                     }
                 }
                 else if (windowInfo == "Help")
@@ -678,7 +678,7 @@ public partial class MouseOrbit : MonoBehaviour
         if (transform.name == "Main Camera Left" && GUINUMBER == 0)
         {
             // A single line of hint text at the bottom-left.
-            _guiRect = new Rect(10f, (float) (Screen.height - 40), 330f, 200f);
+            _guiRect = new Rect(10f, Screen.height - 40, 330f, 200f);
             GUILayout.BeginArea((Rect) _guiRect);
             GUILayout.BeginVertical(new GUILayoutOption[0]);
             GUILayout.Label("SpaceBar - Toggle GUI \n(Recommended off to save FPS)", new GUILayoutOption[0]);
@@ -824,9 +824,9 @@ public partial class MouseOrbit : MonoBehaviour
         // panel fetches the component of the new target.
         int layerMask = 512;
         layerMask = ~layerMask;
-        ray = (UnityEngine.Camera.main as Camera).ScreenPointToRay(Input.mousePosition);
+        ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit = default(RaycastHit);
-        if ((UnityEngine.Physics.Raycast(ray, out hit, 2000f, layerMask)) && (hit.transform.gameObject as GameObject).name != "Plane" && !RuntimeServices.EqualityOperator(hit.transform, this.target))
+        if ((UnityEngine.Physics.Raycast(ray, out hit, 2000f, layerMask)) && hit.transform.gameObject.name != "Plane" && !RuntimeServices.EqualityOperator(hit.transform, this.target))
         {
             this.target = hit.transform;
             this.JoinTogether = null;
@@ -839,7 +839,7 @@ public partial class MouseOrbit : MonoBehaviour
         if (CommetCount < maxParticles)
         {
             // On the mouse's ray at the depth of the orbited body, anywhere within Range of it.
-            ray = (UnityEngine.Camera.main as Camera).ScreenPointToRay(Input.mousePosition);
+            ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             clone = (Rigidbody) Instantiate(Projectile, ray.GetPoint(distance) + UnityEngine.Random.insideUnitSphere * Range, Quaternion.identity);
             // Random.Range takes reversed bounds too. The Stats panel shows mass x 1E-10.
             clone.mass = UnityEngine.Random.Range(minMass, maxMass) * 10000000000L;
