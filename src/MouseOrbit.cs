@@ -224,10 +224,6 @@ public partial class MouseOrbit : MonoBehaviour
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
     }
 
-    static MouseOrbit()
-    {
-    }
-
     public virtual void Awake()
     {
         startTime = Time.time;
@@ -609,11 +605,10 @@ public partial class MouseOrbit : MonoBehaviour
                         else if (this.JoinTogether != null)
                         {
                             this.SolaSimInfoWindow.height = 500f;
-                            object[] labelArgs = new object[]
+                            UnityRuntimeServices.Invoke(typeof(GUILayout), "Label", new object[]
                             {
                                 RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Type: Particle", "\nName: "), target.name), "\nSpeed : "), 100f * target.rigidbody.velocity.magnitude), " km/s"), "\nParticle Mass(teragram) : "), target.rigidbody.mass * 1E-10f), "\nPlanet Population = "), UnityRuntimeServices.GetProperty(this.JoinTogether, "Population")), " million\n\nSpawned Particles: "), cloneInc), "\nDestroyed Particles: "), CommetRemoved), "\nRemaining Particles: "), CommetCount), "/"), maxParticles), "\nSolar System's life time: "), RuntimeServices.op_Addition(string.Format("{0:00}:{1:00}:{2:00}", this.hour, this.minutes, this.seconds), "\n"))
-                            };
-                            UnityRuntimeServices.Invoke(typeof(GUILayout), "Label", labelArgs, typeof(MonoBehaviour));
+                            }, typeof(MonoBehaviour));
                             GUILayout.Label(RuntimeServices.op_Addition("Power: ", Power), new GUILayoutOption[0]);
                             this.TPower = GUILayout.HorizontalSlider(this.TPower, 0.1f, 2f, new GUILayoutOption[0]);
                             this.Power = this.TPower;
@@ -825,8 +820,8 @@ public partial class MouseOrbit : MonoBehaviour
         int layerMask = 512;
         layerMask = ~layerMask;
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        RaycastHit hit = default(RaycastHit);
-        if ((UnityEngine.Physics.Raycast(ray, out hit, 2000f, layerMask)) && hit.transform.gameObject.name != "Plane" && !RuntimeServices.EqualityOperator(hit.transform, this.target))
+        RaycastHit hit;
+        if (Physics.Raycast(ray, out hit, 2000f, layerMask) && hit.transform.gameObject.name != "Plane" && !RuntimeServices.EqualityOperator(hit.transform, this.target))
         {
             this.target = hit.transform;
             this.JoinTogether = null;
