@@ -39,7 +39,7 @@ public partial class MouseOrbit : MonoBehaviour
 
     private int i;
 
-    private int s_distance;
+    private int sunDistance;
 
     public int yMinLimit = -20;
 
@@ -502,8 +502,8 @@ public partial class MouseOrbit : MonoBehaviour
                     }
                     if (Obj2 != null)
                     {
-                        StereoController stereoController2 = (StereoController) Obj2.GetComponent("StereoController");
-                        stereoController2.DepthPerception = !stereoController2.DepthPerception;
+                        StereoController stereoController = (StereoController) Obj2.GetComponent("StereoController");
+                        stereoController.DepthPerception = !stereoController.DepthPerception;
                         // ourView only changes when the right camera exists, so the button caption
                         // follows that camera.
                         ourView = !ourView;
@@ -633,21 +633,21 @@ public partial class MouseOrbit : MonoBehaviour
                                 localRotation.x = 0;
                                 target.localRotation = localRotation;
                                 // The distance is truncated to int. Pushes within one unit of the
-                                // sun give s_distance 0, which makes the division infinite.
-                                this.s_distance = (int) (Vector3.Distance(this.objSun.transform.position, this.target.transform.position) + 0.001f);
+                                // sun give sunDistance 0, which makes the division infinite.
+                                this.sunDistance = (int) (Vector3.Distance(this.objSun.transform.position, this.target.transform.position) + 0.001f);
                                 // The force grows with Power and mass and shrinks with distance.
                                 // Example: Power 1, distance 100, mass 1e10 gives 1e8/10 × 150 =
                                 // 1.5e9.
-                                this.target.rigidbody.AddRelativeForce(Vector3.forward * Power * 100000000f / (this.s_distance * 0.1f) * (this.target.rigidbody.mass * 1.5E-08f));
+                                this.target.rigidbody.AddRelativeForce(Vector3.forward * Power * 100000000f / (this.sunDistance * 0.1f) * (this.target.rigidbody.mass * 1.5E-08f));
                             }
                             if (GUILayout.RepeatButton("Push Target Away From Sun", new GUILayoutOption[0]))
                             {
                                 this.target.LookAt(this.objSun);
-                                Quaternion localRotation2 = target.localRotation;
-                                localRotation2.x = 0;
-                                target.localRotation = localRotation2;
-                                this.s_distance = (int) (Vector3.Distance(this.objSun.transform.position, this.target.transform.position) + 0.001f);
-                                this.target.rigidbody.AddRelativeForce(Vector3.forward * -Power * 100000000f / (this.s_distance * 0.1f) * (this.target.rigidbody.mass * 1.5E-08f));
+                                Quaternion localRotation = target.localRotation;
+                                localRotation.x = 0;
+                                target.localRotation = localRotation;
+                                this.sunDistance = (int) (Vector3.Distance(this.objSun.transform.position, this.target.transform.position) + 0.001f);
+                                this.target.rigidbody.AddRelativeForce(Vector3.forward * -Power * 100000000f / (this.sunDistance * 0.1f) * (this.target.rigidbody.mass * 1.5E-08f));
                             }
                         }
                         else
@@ -725,19 +725,19 @@ public partial class MouseOrbit : MonoBehaviour
             {
                 distance += 0.5f;
             }
-            Quaternion quaternion = Quaternion.Euler(y, x, 0f);
+            Quaternion rotation = Quaternion.Euler(y, x, 0f);
             Vector3 position;
             // The two cameras are offset ±0.5 to the side for stereo. Both shift by distance ×
             // 0.01, so the pair moves together with zoom.
             if (transform.name == "Main Camera Left")
             {
-                position = quaternion * new Vector3(0.5f + distance * 0.01f, 0f, -distance) + target.position;
+                position = rotation * new Vector3(0.5f + distance * 0.01f, 0f, -distance) + target.position;
             }
             else
             {
-                position = quaternion * new Vector3(-0.5f + distance * 0.01f, 0f, -distance) + target.position;
+                position = rotation * new Vector3(-0.5f + distance * 0.01f, 0f, -distance) + target.position;
             }
-            transform.rotation = quaternion;
+            transform.rotation = rotation;
             transform.position = position;
         }
     }
