@@ -3,6 +3,12 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
+/// <summary>
+/// Orbit camera for the simulator: orbits the selected body, draws the settings and info
+/// panels, spawns particles and saves per-scene settings. The settings and info panels are
+/// drawn only by the object named "Main Camera Left", so a second camera running this script
+/// orbits without drawing them.
+/// </summary>
 [Serializable]
 [AddComponentMenu("Camera-Control/Mouse Orbit")]
 public partial class MouseOrbit : MonoBehaviour
@@ -85,12 +91,6 @@ public partial class MouseOrbit : MonoBehaviour
 
     public Rigidbody Planet;
 
-    /// <summary>
-    /// Orbit camera for the simulator: orbits the selected body, draws the settings and info
-    /// panels, spawns particles and saves per-scene settings. The settings and info panels are
-    /// drawn only by the object named "Main Camera Left", so a second camera running this script
-    /// orbits without drawing them.
-    /// </summary>
     public Rigidbody Sun;
 
     public Transform Root;
